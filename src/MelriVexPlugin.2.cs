@@ -747,7 +747,7 @@ namespace MelriVex
                 { "FoodStrawberryDesc", "A ripe strawberry." },
 
                 { "FoodApple", "Apple" },
-                { "FoodAppleDesc", "Green apples in a box" },
+                { "FoodappleDesc", "Green apples in a box" },
 
                 { "FoodLafrance", "La France Pear" },
                 { "FoodlafranceDesc", "La France pears in a basket" },

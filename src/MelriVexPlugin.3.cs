@@ -15,6 +15,7 @@ using UnityEngine.UI;
 
 namespace MelriVex
 {
+    [HarmonyPatch]
     public partial class MelriVexPlugin : BaseUnityPlugin
     {
         /// <summary>
@@ -367,8 +368,8 @@ namespace MelriVex
 
                     try
                     {
-                        RegisterClutterPiece(data);
-                        successCount++;
+                        if (RegisterClutterPiece(data)) successCount++;
+                        else failCount++;
                     }
                     catch (Exception e)
                     {

@@ -576,12 +576,12 @@ DisableRainWear(largePrefab);
         /// Two paths: with CloneSourcePrefab set, an existing game prefab is cloned and the bundle
         /// asset only supplies the scale; otherwise the bundle prefab itself is registered.
         /// </summary>
-        private void RegisterClutterPiece(ClutterItemData data)
+        private bool RegisterClutterPiece(ClutterItemData data)
         {
             if (data == null)
             {
                 Logger.LogError("[Brinolix's Cozy Clutter] ClutterItemDataがnullです。");
-                return;
+                return false;
             }
 
             if (AssetBundle == null)
@@ -590,7 +590,7 @@ DisableRainWear(largePrefab);
                     "[Brinolix's Cozy Clutter] AssetBundleがnullのため家具登録を中止します: " +
                     data.PrefabName
                 );
-                return;
+                return false;
             }
 
             GameObject prefab = null;
@@ -606,7 +606,7 @@ DisableRainWear(largePrefab);
                         "[Brinolix's Cozy Clutter] 複製元モデルがAssetBundleにありません: " +
                         data.AssetName
                     );
-                    return;
+                    return false;
                 }
 
                 prefab = PrefabManager.Instance.CreateClonedPrefab(
@@ -631,7 +631,7 @@ DisableRainWear(largePrefab);
                 Logger.LogError(
                     "[Brinolix's Cozy Clutter] " + data.AssetName + " がAssetBundleにありません。"
                 );
-                return;
+                return false;
             }
 
             // The prefab is renamed to PrefabName; on the non-clone path this renames the loaded
@@ -659,7 +659,7 @@ DisableRainWear(largePrefab);
                     "[Brinolix's Cozy Clutter] " + data.IconName +
                     " がAssetBundleにありません。家具登録を中止します: " + data.PrefabName
                 );
-                return;
+                return false;
             }
 
             Piece prefabPiece = prefab.GetComponent<Piece>();
@@ -678,7 +678,7 @@ DisableRainWear(largePrefab);
                 Logger.LogError(
                     "[Brinolix's Cozy Clutter] " + data.PrefabName + " へPieceを追加できませんでした。"
                 );
-                return;
+                return false;
             }
 
             prefabPiece.m_icon = iconSprite;
@@ -763,7 +763,7 @@ DisableRainWear(prefab);
                 Logger.LogError(
                     "[Brinolix's Cozy Clutter] CustomPiece作成に失敗しました: " + data.PrefabName
                 );
-                return;
+                return false;
             }
 
             if (customPiece.Piece == null)
@@ -771,7 +771,7 @@ DisableRainWear(prefab);
                 Logger.LogError(
                     "[Brinolix's Cozy Clutter] CustomPieceにPieceがありません: " + data.PrefabName
                 );
-                return;
+                return false;
             }
 
             // CreateClonedPiece側では.Pieceが取れない場合があったため、確実に設定する。
@@ -795,7 +795,7 @@ DisableRainWear(prefab);
                 Logger.LogError(
                     "[Brinolix's Cozy Clutter] PieceManagerへ登録できませんでした: " + data.PrefabName
                 );
-                return;
+                return false;
             }
 
             Logger.LogInfo(
@@ -808,6 +808,7 @@ if (data.PrefabName == "OtherLocker")
     // OtherLockerBigは、登録済みのOtherLockerから複製して作る
     RegisterLargeLocker(prefab, iconSprite);
 }        
+            return true;
         }
     }
 }

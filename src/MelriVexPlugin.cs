@@ -35,31 +35,31 @@ namespace MelriVex
         // ===== 本数データ =====
         private readonly ClutterItemData[] clutterItems = new ClutterItemData[]
         {
-            new ClutterItemData { Name = "Doll",             Prefab = "cc_piece_doll",              Icon = "icon_doll" },
-            new ClutterItemData { Name = "Sword Doll",       Prefab = "cc_piece_sword_doll",        Icon = "icon_sword_doll" },
-            new ClutterItemData { Name = "Troll Doll",       Prefab = "cc_piece_troll_doll",        Icon = "icon_troll_doll" },
-            new ClutterItemData { Name = "Crow Plush",       Prefab = "cc_piece_crow_plush",        Icon = "icon_crow_plush" },
+            new ClutterItemData { DisplayName = "Doll",             PrefabName = "cc_piece_doll",              IconName = "icon_doll" },
+            new ClutterItemData { DisplayName = "Sword Doll",       PrefabName = "cc_piece_sword_doll",        IconName = "icon_sword_doll" },
+            new ClutterItemData { DisplayName = "Troll Doll",       PrefabName = "cc_piece_troll_doll",        IconName = "icon_troll_doll" },
+            new ClutterItemData { DisplayName = "Crow Plush",       PrefabName = "cc_piece_crow_plush",        IconName = "icon_crow_plush" },
 
-            new ClutterItemData { Name = "Shell Flower",     Prefab = "cc_piece_shell_flower",      Icon = "icon_shell_flower" },
-            new ClutterItemData { Name = "Hydra Flower",     Prefab = "cc_piece_hydra_flower",      Icon = "icon_hydra_flower" },
-            new ClutterItemData { Name = "Ymir Flower",      Prefab = "cc_piece_ymir_flower",       Icon = "icon_ymir_flower" },
-            new ClutterItemData { Name = "Observer Flower",  Prefab = "cc_piece_observer_flower",   Icon = "icon_observer_flower" },
+            new ClutterItemData { DisplayName = "Shell Flower",     PrefabName = "cc_piece_shell_flower",      IconName = "icon_shell_flower" },
+            new ClutterItemData { DisplayName = "Hydra Flower",     PrefabName = "cc_piece_hydra_flower",      IconName = "icon_hydra_flower" },
+            new ClutterItemData { DisplayName = "Ymir Flower",      PrefabName = "cc_piece_ymir_flower",       IconName = "icon_ymir_flower" },
+            new ClutterItemData { DisplayName = "Observer Flower",  PrefabName = "cc_piece_observer_flower",   IconName = "icon_observer_flower" },
 
-            new ClutterItemData { Name = "Ymirjoints",       Prefab = "cc_piece_ymirjoints",        Icon = "icon_ymirjoints" },
-            new ClutterItemData { Name = "Sausage",          Prefab = "cc_piece_sausage",           Icon = "icon_sausage" },
-            new ClutterItemData { Name = "Hunger Horn",      Prefab = "cc_piece_hunger_horn",       Icon = "icon_hunger_horn" },
+            new ClutterItemData { DisplayName = "Ymirjoints",       PrefabName = "cc_piece_ymirjoints",        IconName = "icon_ymirjoints" },
+            new ClutterItemData { DisplayName = "Sausage",          PrefabName = "cc_piece_sausage",           IconName = "icon_sausage" },
+            new ClutterItemData { DisplayName = "Hunger Horn",      PrefabName = "cc_piece_hunger_horn",       IconName = "icon_hunger_horn" },
 
-            new ClutterItemData { Name = "Compost Box",      Prefab = "cc_piece_compost_box",       Icon = "icon_compost_box" },
-            new ClutterItemData { Name = "Soiled Clothes",   Prefab = "cc_piece_soiled_clothes",    Icon = "icon_soiled_clothes" },
+            new ClutterItemData { DisplayName = "Compost Box",      PrefabName = "cc_piece_compost_box",       IconName = "icon_compost_box" },
+            new ClutterItemData { DisplayName = "Soiled Clothes",   PrefabName = "cc_piece_soiled_clothes",    IconName = "icon_soiled_clothes" },
 
-            new ClutterItemData { Name = "Empty Backpack",   Prefab = "cc_piece_empty_backpack",    Icon = "icon_empty_backpack" },
-            new ClutterItemData { Name = "Stuffed Backpack", Prefab = "cc_piece_stuffed_backpack",  Icon = "icon_stuffed_backpack" },
+            new ClutterItemData { DisplayName = "Empty Backpack",   PrefabName = "cc_piece_empty_backpack",    IconName = "icon_empty_backpack" },
+            new ClutterItemData { DisplayName = "Stuffed Backpack", PrefabName = "cc_piece_stuffed_backpack",  IconName = "icon_stuffed_backpack" },
 
-            new ClutterItemData { Name = "Piggy Bank",       Prefab = "cc_piece_piggy_bank",        Icon = "icon_piggy_bank" },
-            new ClutterItemData { Name = "Money Bag",        Prefab = "cc_piece_money_bag",         Icon = "icon_money_bag" },
-            new ClutterItemData { Name = "Coin",             Prefab = "cc_piece_coin",              Icon = "icon_coin" },
-            new ClutterItemData { Name = "Silver Coin",      Prefab = "cc_piece_silver_coin",       Icon = "icon_silver_coin" },
-            new ClutterItemData { Name = "Gold Coin",        Prefab = "cc_piece_gold_coin",         Icon = "icon_gold_coin" }
+            new ClutterItemData { DisplayName = "Piggy Bank",       PrefabName = "cc_piece_piggy_bank",        IconName = "icon_piggy_bank" },
+            new ClutterItemData { DisplayName = "Money Bag",        PrefabName = "cc_piece_money_bag",         IconName = "icon_money_bag" },
+            new ClutterItemData { DisplayName = "Coin",             PrefabName = "cc_piece_coin",              IconName = "icon_coin" },
+            new ClutterItemData { DisplayName = "Silver Coin",      PrefabName = "cc_piece_silver_coin",       IconName = "icon_silver_coin" },
+            new ClutterItemData { DisplayName = "Gold Coin",        PrefabName = "cc_piece_gold_coin",         IconName = "icon_gold_coin" }
         };
 
         // ===== コンフィグ =====
@@ -83,7 +83,7 @@ namespace MelriVex
             // Harmonyを生成してCategoryFixを登録
             categoryHarmony = new HarmonyLib.Harmony("com.brinolix.clutter.CategoryFix");
             // Applies every Harmony patch in this assembly under its own ID, so OnDestroy can
-            // remove exactly these patches with UnpatchSelf without touching other mods' patches.
+            // remove exactly these patches with UnpatchAll(Id) without touching other mods' patches.
             categoryHarmony.PatchAll();
 
             // Clutter Tool 有効化設定
@@ -176,7 +176,7 @@ namespace MelriVex
 
             if (categoryHarmony != null)
             {
-                categoryHarmony.UnpatchSelf();
+                categoryHarmony.UnpatchAll(categoryHarmony.Id);
                 categoryHarmony = null;
             }
 
