@@ -33,12 +33,20 @@ namespace MelriVex.Example
             if (table != null)
             {
                 Console.WriteLine($"Pieces on {table.name}: {table.m_pieces.Count}");
-                Console.WriteLine("Tabs:");
-                foreach (GameObject tab in Hud.instance.m_pieceCategoryTabs.Where(tab => tab.activeSelf))
+                if (tool == null)
                 {
-                    int index = Array.IndexOf(Hud.instance.m_pieceCategoryTabs, tab);
-                    int count = index < table.m_categories.Count ? table.m_availablePiecesByCategory[(int)table.m_categories[index]].Count : 0;
-                    Console.WriteLine($"  {tab.GetComponentInChildren<TMPro.TMP_Text>(true).text}: {count} pieces");
+                    Console.WriteLine("Tabs: none, the tool is not equipped");
+                }
+                else
+                {
+                    Console.WriteLine("Tabs:");
+                    for (int i = 0; i < table.m_categories.Count; i++)
+                    {
+                        GameObject tab = Hud.instance.m_pieceCategoryTabs[i];
+                        int count = table.m_availablePiecesByCategory[(int)table.m_categories[i]].Count;
+                        Console.WriteLine($"  {tab.GetComponentInChildren<TMPro.TMP_Text>(true).text}: {count} pieces{(tab.activeSelf ? "" : " (hidden)")}");
+                    }
+                    Console.WriteLine($"  other tabs hidden: {Hud.instance.m_pieceCategoryTabs.Skip(table.m_categories.Count).All(tab => !tab.activeSelf)}");
                 }
 
                 Console.WriteLine("Some pieces:");

@@ -274,8 +274,13 @@ namespace Jotunn.Managers
 
         public static LocalizationManager Instance { get; internal set; } = new LocalizationManager();
 
-        /// <summary>For handlers that add texts once the localizations are loaded.</summary>
+        /// <summary>
+        /// For handlers that add texts once the localizations are loaded. Nothing here loads
+        /// localizations later on, so nothing raises it.
+        /// </summary>
+#pragma warning disable CS0067
         public static event Action OnLocalizationAdded;
+#pragma warning restore CS0067
 
         public CustomLocalization GetLocalization() => localization;
     }

@@ -107,8 +107,6 @@ namespace UnityEngine
             foreach (Type t in components.Where(t => t != transformType)) Attach((Component)Activator.CreateInstance(t));
         }
 
-        public GameObject() : this("New Game Object") { }
-
         public Transform transform => (Transform)m_components[0];
         public bool activeSelf => m_active;
         public bool activeInHierarchy => m_active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
