@@ -42,6 +42,11 @@ namespace MelriVex.Tests
             Plugin = Host.Load(language);
         }
 
+        /// <summary>The five tabs of MelriVexTable, in their order.</summary>
+        public static readonly string[] Tabs = { "Doll", "Hobby", "Foods", "Garden", "Other" };
+
+        public static Piece.PieceCategory[] Categories => Tabs.Select(tab => PieceManager.Instance.GetPieceCategory(tab)!.Value).ToArray();
+
         public MelriVexPlugin Plugin { get; private set; }
         public string Log => log.ToString();
         public PieceTable Table => PieceManager.Instance.GetPieceTable(MelriVexPlugin.PIECE_TABLE_NAME);

@@ -8,8 +8,6 @@ namespace MelriVex.Tests
 {
     public class StartTests
     {
-        private static readonly string[] Tabs = { "Doll", "Hobby", "Foods", "Garden", "Other" };
-
         [Fact]
         public void Start_ReadsSettingPatchesLoadsBundleAndRegistersTableWithFiveCategories()
         {
@@ -19,8 +17,7 @@ namespace MelriVex.Tests
             Assert.Contains("AssetBundle loaded: cozyclutter", game.Log);
             Assert.NotNull(MelriVexPlugin.AssetBundle);
             Assert.NotNull(game.Table);
-            Assert.Equal(Enumerable.Range((int)Piece.PieceCategory.Max, 5),
-                Tabs.Select(tab => (int)PieceManager.Instance.GetPieceCategory(tab)!.Value));
+            Assert.Equal(Enumerable.Range((int)Piece.PieceCategory.Max, 5), Game.Categories.Select(category => (int)category));
             Patches patches = Harmony.GetPatchInfo(AccessTools.Method(typeof(PieceTable), nameof(PieceTable.UpdateAvailable)));
             Assert.Single(patches.Prefixes);
             Assert.Single(patches.Transpilers);

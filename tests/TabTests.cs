@@ -9,17 +9,13 @@ namespace MelriVex.Tests
 {
     public class TabTests
     {
-        private static readonly string[] Tabs = { "Doll", "Hobby", "Foods", "Garden", "Other" };
-
-        private static Piece.PieceCategory[] Categories => Tabs.Select(tab => PieceManager.Instance.GetPieceCategory(tab)!.Value).ToArray();
-
         /// <summary>The shown tabs' texts, and that all the others are hidden.</summary>
         private static string[] ShownTabs()
         {
             GameObject[] tabs = Hud.instance.m_pieceCategoryTabs;
-            Assert.Equal(Categories.Max() + 1, (Piece.PieceCategory)tabs.Length);
-            Assert.All(tabs.Skip(Tabs.Length), tab => Assert.False(tab.activeSelf));
-            return tabs.Take(Tabs.Length).Where(tab => tab.activeSelf).Select(tab => tab.GetComponentInChildren<TMP_Text>(true).text).ToArray();
+            Assert.Equal(Game.Categories.Max() + 1, (Piece.PieceCategory)tabs.Length);
+            Assert.All(tabs.Skip(Game.Tabs.Length), tab => Assert.False(tab.activeSelf));
+            return tabs.Take(Game.Tabs.Length).Where(tab => tab.activeSelf).Select(tab => tab.GetComponentInChildren<TMP_Text>(true).text).ToArray();
         }
 
         [Fact]
@@ -29,9 +25,9 @@ namespace MelriVex.Tests
             game.Announce();
             Host.EquipTool();
 
-            Assert.Equal(Categories, game.Table.m_categories);
-            Assert.Equal(Tabs.Select(tab => Localization.instance.Localize("$jotunn_cat_" + tab.ToLower())), ShownTabs());
-            Assert.Equal(new[] { 53, 28, 9, 34, 25 }, Categories.Select(category => game.Table.m_availablePiecesByCategory[(int)category].Count));
+            Assert.Equal(Game.Categories, game.Table.m_categories);
+            Assert.Equal(Game.Tabs.Select(tab => Localization.instance.Localize("$jotunn_cat_" + tab.ToLower())), ShownTabs());
+            Assert.Equal(new[] { 53, 28, 9, 34, 25 }, Game.Categories.Select(category => game.Table.m_availablePiecesByCategory[(int)category].Count));
             Assert.All(game.Table.m_pieces.Select(prefab => prefab.GetComponent<Piece>()),
                 piece => Assert.Contains(piece, game.Table.m_availablePiecesByCategory[(int)piece.m_category]));
         }
@@ -45,7 +41,7 @@ namespace MelriVex.Tests
             Player.m_localPlayer.m_buildPieces = game.Table;
             Hud.instance.UpdateBuild();
 
-            Assert.Equal(Tabs, ShownTabs());
+            Assert.Equal(Game.Tabs, ShownTabs());
         }
 
         [Fact]
