@@ -70,17 +70,17 @@ namespace MelriVex
             var vanillaMax = GetVanillaMaxCategoryOrDefault();
             var replacement = AccessTools.Method(typeof(MelriVexPlugin), nameof(GetModifiedMaxCategory));
 
-            foreach (var i in instructions)
+            foreach (var instruction in instructions)
             {
                 // LoadsConstant matches any load of this integer, so the replacement call must
                 // leave exactly one int on the stack, as the constant did.
-                if (i.LoadsConstant(vanillaMax))
+                if (instruction.LoadsConstant(vanillaMax))
                 {
                     yield return new CodeInstruction(OpCodes.Call, replacement);
                 }
                 else
                 {
-                    yield return i;
+                    yield return instruction;
                 }
             }
         }
@@ -165,24 +165,24 @@ namespace MelriVex
 
             foreach (string cat in order)
             {
-                Piece.PieceCategory? maybe = PieceManager.Instance.GetPieceCategory(cat);
-                if (maybe == null) continue;
+                Piece.PieceCategory? category = PieceManager.Instance.GetPieceCategory(cat);
+                if (category == null) continue;
 
                 bool used = false;
                 foreach (GameObject go in pieceTable.m_pieces)
                 {
                     if (go == null) continue;
                     var piece = go.GetComponent<Piece>();
-                    if (piece != null && piece.m_category == maybe.Value)
+                    if (piece != null && piece.m_category == category.Value)
                     {
                         used = true;
                         break;
                     }
                 }
 
-                if (used && !usedCategories.Contains(maybe.Value))
+                if (used && !usedCategories.Contains(category.Value))
                 {
-                    usedCategories.Add(maybe.Value);
+                    usedCategories.Add(category.Value);
                 }
             }
 
@@ -194,8 +194,7 @@ namespace MelriVex
             foreach (Piece.PieceCategory cat in usedCategories)
             {
                 pieceTable.m_categories.Add(cat);
-                string label = PieceCategoryLabelFor(cat);
-                pieceTable.m_categoryLabels.Add(label);
+                pieceTable.m_categoryLabels.Add(PieceCategoryLabelFor(cat));
             }
         }
 
@@ -205,14 +204,14 @@ namespace MelriVex
         /// </summary>
         static string PieceCategoryLabelFor(Piece.PieceCategory category)
         {
-            if (!PieceManager.Instance.GetPieceCategoriesMap().TryGetValue(category, out string itemLabel))
+            if (!PieceManager.Instance.GetPieceCategoriesMap().TryGetValue(category, out string categoryName))
                 return string.Empty;
 
-            if (string.Equals(itemLabel, "Doll", StringComparison.OrdinalIgnoreCase)) return "$jotunn_cat_doll";
-            if (string.Equals(itemLabel, "Hobby", StringComparison.OrdinalIgnoreCase)) return "$jotunn_cat_hobby";
-            if (string.Equals(itemLabel, "Foods", StringComparison.OrdinalIgnoreCase)) return "$jotunn_cat_foods";
-            if (string.Equals(itemLabel, "Garden", StringComparison.OrdinalIgnoreCase)) return "$jotunn_cat_garden";
-            if (string.Equals(itemLabel, "Other", StringComparison.OrdinalIgnoreCase)) return "$jotunn_cat_other";
+            if (string.Equals(categoryName, "Doll", StringComparison.OrdinalIgnoreCase)) return "$jotunn_cat_doll";
+            if (string.Equals(categoryName, "Hobby", StringComparison.OrdinalIgnoreCase)) return "$jotunn_cat_hobby";
+            if (string.Equals(categoryName, "Foods", StringComparison.OrdinalIgnoreCase)) return "$jotunn_cat_foods";
+            if (string.Equals(categoryName, "Garden", StringComparison.OrdinalIgnoreCase)) return "$jotunn_cat_garden";
+            if (string.Equals(categoryName, "Other", StringComparison.OrdinalIgnoreCase)) return "$jotunn_cat_other";
 
             return string.Empty;
         }

@@ -750,9 +750,7 @@ DisableRainWear(prefab);
                 "[Brinolix's Cozy Clutter] CustomPiece作成開始: " + data.PrefabName
             );
 
-            CustomPiece customPiece;
-
-            customPiece = new CustomPiece(
+            CustomPiece customPiece = new CustomPiece(
                 prefab,
                 false,
                 pieceConfig
